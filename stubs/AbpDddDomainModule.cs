@@ -1,0 +1,12 @@
+// Stand-in for Volo.Abp.Ddd.Domain, which NuGet does not serve here.
+using Volo.Abp.Modularity;
+
+namespace Volo.Abp.Domain
+{
+    /// <summary>
+    /// The DDD domain module that domain modules depend on.
+    /// </summary>
+    public class AbpDddDomainModule : AbpModule
+    {
+    }
+}
