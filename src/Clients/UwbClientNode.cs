@@ -99,9 +99,8 @@ namespace Zalvotia.Ics.Uwb.Clients
         }
 
         /// <summary>
-        /// This order matters. ModelType is set before ExtraProperties is assigned, so the
-        /// dictionary passed in replaces the one the setter made. That drops the ModelType just
-        /// written unless the passed dictionary already holds it.
+        /// This order matters. ExtraProperties is assigned before ModelType is set, so the
+        /// modelType passed in is written into the dictionary passed in.
         /// </summary>
         public UwbClientNode(Guid id, Guid? tenantId, string code, string name, string type, string remark, Guid clientId, Guid? employeeId, UwbClientNodeType nodeType, Guid bindId, UwbClientNodeModelType modelType, ExtraPropertyDictionary extraProperties)
          : base(id)
@@ -115,9 +114,8 @@ namespace Zalvotia.Ics.Uwb.Clients
             NodeType = nodeType;
             EmployeeId = employeeId;
             BindId = bindId;
-            ModelType = modelType;
-
             ExtraProperties = extraProperties ?? new ExtraPropertyDictionary();
+            ModelType = modelType;
         }
 
         public static UwbClientNode GetDefault()
