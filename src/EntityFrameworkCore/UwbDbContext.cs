@@ -45,8 +45,6 @@ namespace Zalvotia.Ics.Uwb.EntityFrameworkCore
         /// </summary>
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
-            base.OnModelCreating(modelBuilder);
-
             foreach (var type in new[] { typeof(UwbClient), typeof(UwbClientNode), typeof(UwbClientNodeSimulate), typeof(UwbRecord) })
             {
                 modelBuilder.Entity(type).ToTable(UwbDbProperties.DbTablePrefix + type.Name, UwbDbProperties.DbSchema);
