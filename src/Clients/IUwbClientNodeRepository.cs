@@ -19,7 +19,7 @@ namespace Zalvotia.Ics.Uwb.Clients
         /// <param name="autoSave"></param>
         /// <param name="cancellationToken"></param>
         /// <returns></returns>
-        Task<UwbClientNode> InsertOrUpdateAsync(Guid clientId, string code, Guid? employeeId, bool autoSave = false, CancellationToken cancellationToken = default(CancellationToken));
+        Task<UwbClientNode> InsertOrUpdateAsync(Guid clientId, string code, Guid? employeeId, bool autoSave = false, CancellationToken cancellationToken = default);
 
         /// <summary>
         /// 用过定位器设备号和节点编号

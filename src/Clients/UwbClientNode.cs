@@ -76,7 +76,7 @@ namespace Zalvotia.Ics.Uwb.Clients
 
                 // Returns 0 when the key is missing, so nodes saved before ModelType existed read
                 // back as the enum member with value 0.
-                return (UwbClientNodeModelType)(this.HasProperty("ModelType") ? this.GetProperty<byte>("ModelType", 0) : (byte)0);
+                return (UwbClientNodeModelType)(this.HasProperty("ModelType") ? this.GetProperty<byte>("ModelType", 0) : 0);
             }
             // The value is stored as a byte, so an enum value above 255 would be cut down.
             set

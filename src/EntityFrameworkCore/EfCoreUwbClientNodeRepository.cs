@@ -22,7 +22,7 @@ namespace Zalvotia.Ics.Uwb.EntityFrameworkCore
         }
 
         /// <inheritdoc />
-        public async Task<UwbClientNode> InsertOrUpdateAsync(Guid clientId, string code, Guid? employeeId, bool autoSave = false, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<UwbClientNode> InsertOrUpdateAsync(Guid clientId, string code, Guid? employeeId, bool autoSave = false, CancellationToken cancellationToken = default)
         {
             var node = await DbSet.FirstOrDefaultAsync(e => e.ClientId == clientId && e.Code == code, cancellationToken);
             if (node == null)
